@@ -8,13 +8,14 @@ public class DirectionArrowPanelAnimation : MonoBehaviour {
     {
         if(StartAnimation)
         {
-            // Derived from Time.time, not accumulated, so the reset below is overwritten next
-            // step; at speed 2 and time 7s offset is 14, or -14 when ToLeft.
-            offset = Time.time * AnimationSpeed;
+            // Moved on by the step's time, so the reset below holds; at speed 2 and time 7s offset
+            // is about 4, or -4 when ToLeft.
+            float step = Time.deltaTime * AnimationSpeed;
             if(ToLeft)
             {
-                offset *= -1;
+                step *= -1;
             }
+            offset += step;
             GetComponent<Renderer>().material.mainTextureOffset = new Vector2(offset, GetComponent<Renderer>().material.mainTextureOffset.y);
             if(offset >= 10 || offset <= -10)
             {

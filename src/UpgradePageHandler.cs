@@ -89,9 +89,8 @@ public class UpgradePageHandler : MonoBehaviour {
         else
         {
             UnlockAll.SetActive(false);
-            // Equals AllCars.Length, one past the last valid index; NextBtnClick would then read
-            // AllCars[Length].
-            SelectedCarIndex =  AllCars.Length;
+            // The last car, so PrevBtnClick can page back from it.
+            SelectedCarIndex =  AllCars.Length - 1;
         }
         Debug.Log("------ SelectedCarIndex=" + SelectedCarIndex);
     }
@@ -118,12 +117,12 @@ public class UpgradePageHandler : MonoBehaviour {
         return result;
     }
     /// <summary>
-    /// Slides the previous car down out of view, then the current one up after 0.2s. Needs
-    /// SelectedCarIndex of at least 1 and below AllCars.Length.
+    /// Steps SelectedCarIndex on by one, then slides the previous car down out of view and the new
+    /// one up after 0.2s. Needs SelectedCarIndex below AllCars.Length - 1.
     /// </summary>
     public void NextBtnClick()
     {
-        
+            SelectedCarIndex++;
             Debug.Log("------ Next SelectedCarIndex=" + SelectedCarIndex);
             iTween.Stop(AllCars[SelectedCarIndex - 1]);
         iTween.MoveTo(AllCars[SelectedCarIndex - 1], iTween.Hash("x", 4.42f, "y", -5.64f, "time", 0.3f, "delay", 0, "islocal", true, "easetype", iTween.EaseType.linear));
@@ -133,11 +132,11 @@ public class UpgradePageHandler : MonoBehaviour {
         
     }
     /// <summary>
-    /// Mirror of NextBtnClick; needs SelectedCarIndex + 1 below AllCars.Length.
+    /// Mirror of NextBtnClick: steps SelectedCarIndex back by one first; needs it of at least 1.
     /// </summary>
     public void PrevBtnClick()
     {
-
+        SelectedCarIndex--;
         Debug.Log("------ Prev SelectedCarIndex=" + SelectedCarIndex);
         iTween.Stop(AllCars[SelectedCarIndex + 1]);
         iTween.MoveTo(AllCars[SelectedCarIndex + 1], iTween.Hash("x", 4.42f, "y", -5.64f, "time", 0.3f, "delay", 0, "islocal", true, "easetype", iTween.EaseType.linear));
