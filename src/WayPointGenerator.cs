@@ -23,7 +23,7 @@ public class WayPointGenerator : MonoBehaviour {
 
      void GeneratePoint()
     {
-        GameObject Wayptobj =  GameObject.Instantiate(WayPointObject, VehicleCamera.instance.carScript.gameObject.transform.position + new Vector3(0, 0.3f, 0), Quaternion.identity);
+        GameObject.Instantiate(WayPointObject, VehicleCamera.instance.carScript.gameObject.transform.position + new Vector3(0, 0.3f, 0), Quaternion.identity);
         // Re-arms itself, so markers keep spawning until the object is disabled or CancelInvoke is
         // called.
         Invoke("GeneratePoint", delayTime);
