@@ -95,8 +95,7 @@ public class GameModeSelectionHandler : MonoBehaviour
     void checkGameModeUnlock(string modeType)
     {
         // A missing key counts as one level unlocked.
-        int unlockedLevelsCount = 1;
-        unlockedLevelsCount = PlayerPrefs.GetInt(modeType, 1);
+        int unlockedLevelsCount = PlayerPrefs.GetInt(modeType, 1);
         Debug.Log("---- modeType=" + modeType + "::unlockedLevelsCount="+ unlockedLevelsCount);
         // The stored flag is read on every call, so a mode announces once and stays unlocked on
         // later opens.
