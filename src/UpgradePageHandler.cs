@@ -67,7 +67,7 @@ public class UpgradePageHandler : MonoBehaviour {
 		iTween.MoveTo (vehicleStatusObj, iTween.Hash ("y", 0-OffsetY,"time",0.5f,"delay",0.3f,"islocal",true,"easetype",iTween.EaseType.spring));
 
 		iTween.Stop (prevBtn);
-		prevBtn.transform.localScale = new Vector3(1, 1, 1);
+		prevBtn.transform.localScale = Vector3.one;
 		iTween.ScaleFrom (prevBtn, iTween.Hash ("x", 0,"y", 0,"time",0.5f,"delay",0.5f,"islocal",true,"easetype",iTween.EaseType.spring));
 
 
